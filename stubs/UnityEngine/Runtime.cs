@@ -90,8 +90,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 1280;
-		public static int height = 720;
+		public static int width = 1024;
+		public static int height = 768;
 		public static bool fullScreen;
 		public static int refreshRate = 60;
 
