@@ -242,6 +242,31 @@ namespace UnityEngine
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			}
+			Serialize(to);
+		}
+
+		// Like Unity's serializer, a script's serialized strings and arrays are never null.
+		internal static void Serialize(Component c)
+		{
+			if (c.GetType().Assembly == typeof(Engine).Assembly)
+				return;
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsNotSerialized || f.IsInitOnly || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
+						continue;
+					object value = f.GetValue(c);
+					if (value == null && f.FieldType == typeof(string))
+						f.SetValue(c, "");
+					else if (value == null && f.FieldType.IsArray)
+						f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (value is string[])
+					{
+						string[] strings = (string[])value;
+						for (int i = 0; i < strings.Length; i++)
+							strings[i] = strings[i] ?? "";
+					}
+				}
 		}
 
 		static object CopyValue(object value, Dictionary<Object, Object> map)

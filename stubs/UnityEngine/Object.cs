@@ -175,6 +175,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
+			Engine.Serialize(c);
 			components.Add(c);
 			Engine.Added(this, c);
 			return c;
