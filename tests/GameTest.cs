@@ -57,3 +57,60 @@ public abstract class GameTest : IDisposable
 
 	protected string Output { get { return log.ToString(); } }
 }
+
+// A round of the action phase, started as the select screen leaves it.
+public abstract class RoundTest : GameTest
+{
+	static readonly string[] numbers = { "One", "Two", "Three", "Four" };
+	protected GameObject settings;
+
+	// With quiet set, no world is generated and the loose cash is taken away.
+	protected void StartRound(bool quiet, bool keyboard, params int[] players)
+	{
+		foreach (int p in players)
+			PlayerPrefs.SetInt("isPlayer" + numbers[p - 1] + "Playing", 1);
+		PlayerPrefs.SetInt("playerCount", players.Length);
+		PlayerPrefs.SetInt("KeyboardControlsOnOff", keyboard ? 1 : 0);
+		Load(3);
+		settings = GameObject.Find("DesignSettings");
+		if (quiet)
+		{
+			World.spawnNothing = true;
+			foreach (PickupCoin_C coin in UnityEngine.Object.FindObjectsOfType(typeof(PickupCoin_C)))
+				UnityEngine.Object.Destroy(coin.gameObject);
+		}
+		Engine.Frame();
+	}
+
+	protected NewWorldGeneratorScript_C World { get { return settings.GetComponent<NewWorldGeneratorScript_C>(); } }
+	protected EconomyScript_C Economy { get { return settings.GetComponent<EconomyScript_C>(); } }
+
+	protected static GameObject Player(int number) { return GameObject.Find("Player" + numbers[number - 1] + "(Clone)"); }
+	protected static PlayerWalletScript_C Wallet(int number) { return Player(number).GetComponent<PlayerWalletScript_C>(); }
+	protected static InventoryScript_C Inventory(int number) { return Player(number).GetComponent<InventoryScript_C>(); }
+
+	protected static void Place(GameObject go, float x, float y)
+	{
+		go.transform.position = new Vector3(x, y, 0);
+		if (go.rigidbody != null)
+			go.rigidbody.velocity = Vector3.zero;
+	}
+
+	protected static GameObject Spawn(GameObject prefab, float x, float y)
+	{
+		return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity) as GameObject;
+	}
+
+	// A loose shard, flown into by the ship once it has come free.
+	protected GameObject Feed(GameObject ship, int ore)
+	{
+		GameObject[] shards = { Economy.blutoniumPrefab, Economy.reddiumPrefab, Economy.yellerPrefab, Economy.verdinePrefab };
+		GameObject shard = Spawn(shards[ore], ship.transform.position.x, ship.transform.position.y + 20);
+		Engine.Frame();
+		Place(shard, ship.transform.position.x, ship.transform.position.y);
+		Engine.Frame();
+		return shard;
+	}
+
+	protected static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
+}

@@ -60,6 +60,8 @@ namespace UnityEngine
 			frameCount = 0;
 			errors.Clear();
 			Application.loadedLevel = 0;
+			Application.targetFrameRate = -1;
+			Screen.SetResolution(1024, 768, false, 60);
 		}
 
 		internal static void Log(string line) { output.WriteLine(line); }
@@ -172,8 +174,7 @@ namespace UnityEngine
 		static void WakeComponent(Component c)
 		{
 			c.awake = true;
-			if (c is Collider)
-				Physics.Track((Collider)c);
+			Physics.Track(c);
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null)
 			{
