@@ -95,3 +95,28 @@ public class RoundTests : RoundTest
 		Assert.Equal("Player 3: $40", Shown("PlayerThreeResult"));
 	}
 }
+
+public class MatchTests : RoundTest
+{
+	[Fact]
+	public void AThreeRoundMatchCarriesCashOverAndEndsOnTheWinner()
+	{
+		Load(2);
+		Run(0.6f);
+		Tap(KeyCode.Return);
+		for (int round = 1; round <= 3; round++)
+		{
+			Assert.Equal(3, Application.loadedLevel);
+			Assert.Contains("Round " + round + " of 3.", Output);
+			Assert.Equal(50 + 10 * (round - 1), Wallet(4).myCash);
+			Wallet(4).AddCash(10);
+			Tap(KeyCode.F12);
+			Assert.Equal(4, Application.loadedLevel);
+			Run(round < 3 ? 2 : 5);
+			Tap(round == 2 ? KeyCode.Y : KeyCode.Space);
+		}
+		Assert.Contains("Winner is player four!", Output);
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(80, HighScoreManager.playerFourCash);
+	}
+}

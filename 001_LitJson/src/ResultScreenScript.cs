@@ -132,12 +132,12 @@ public class ResultScreenScript : MonoBehaviour {
 	}
 
 	void ChangeScene(){
-		// At or past the last round this goes to the scene numbered actionPhaseScenenumber;
-		// otherwise to player select.
+		// At or past the last round this goes back to player select; otherwise on to the next
+		// action phase, where the players keep their cash.
 		if(HighScoreManager.currentRound >= HighScoreManager.maxRounds){
-			LoadActionPhase();
-		} else {
 			LoadPlayerSelectScreen();
+		} else {
+			LoadActionPhase();
 		}
 	}
 

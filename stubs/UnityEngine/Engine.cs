@@ -46,12 +46,7 @@ namespace UnityEngine
 		// Empties the scene and sets time, input and saved preferences back to a fresh start.
 		public static void Reset()
 		{
-			objects = new List<GameObject>();
-			behaviours = new List<MonoBehaviour>();
-			coroutines = new List<Coroutine>();
-			invokes = new List<Invocation>();
-			destroys = new List<PendingDestroy>();
-			Physics.Clear();
+			Clear();
 			Input.Clear();
 			PlayerPrefs.DeleteAll();
 			Time.time = Time.timeSinceLevelLoad = 0;
@@ -416,18 +411,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.inScene && go.awoken)
 					Send(go, "OnDestroy", null);
-			foreach (GameObject go in objects)
-			{
-				go.destroyed = true;
-				foreach (Component c in go.components)
-					c.destroyed = true;
-			}
-			objects = new List<GameObject>();
-			behaviours = new List<MonoBehaviour>();
-			coroutines = new List<Coroutine>();
-			invokes = new List<Invocation>();
-			destroys = new List<PendingDestroy>();
-			Physics.Clear();
+			Clear();
 			Time.timeSinceLevelLoad = 0;
 			Application.loadedLevel = index;
 			try
@@ -444,6 +428,23 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.destroyed)
 					Call(b, "OnLevelWasLoaded", index);
+		}
+
+		// Every object is gone, and equals null from now on.
+		static void Clear()
+		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components)
+					c.destroyed = true;
+			}
+			objects = new List<GameObject>();
+			behaviours = new List<MonoBehaviour>();
+			coroutines = new List<Coroutine>();
+			invokes = new List<Invocation>();
+			destroys = new List<PendingDestroy>();
+			Physics.Clear();
 		}
 
 		// --- The frame loop ---
