@@ -208,3 +208,22 @@ public class CombatTests : RoundTest
 		Assert.InRange(Count("Pickup") - dropped, 5, 9);
 	}
 }
+
+public class MinerBotTests : RoundTest
+{
+	[Fact]
+	public void AFullMinerBotWhoseFirstSlotIsEmptyHeadsForTheStationOfItsSecond()
+	{
+		StartRound(true, false, 1);
+		GameObject bot = Spawn(World.stations[0].GetComponent<StoreScript_C>().myProduct, 0, -10);
+		InventoryScript_C hold = bot.GetComponent<InventoryScript_C>();
+		hold.myInventorySlots[1] = "Reddium";
+		hold.myInventoryCount[1] = 6;
+		hold.totalNumberOfStuffInInventory = 6;
+		Run(0.1f);
+		Assert.Equal(GameObject.Find("reddiumStation").transform.position, bot.GetComponent<NPCMovementScript_C>().myDestination);
+		Place(bot, 55, 20);
+		Run(0.2f);
+		Assert.Equal(0, hold.myInventoryCount[1]);
+	}
+}

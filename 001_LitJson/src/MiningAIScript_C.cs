@@ -213,19 +213,19 @@ public class MiningAIScript_C : MonoBehaviour {
 	private Vector3 SetFirstRelevantStationAsDestination()
 	{
 		string relevantResource;
-		// Slot 0 is read from myInventorySlots, while slots 1 and 2 come from invString_1 and
-		// invString_2.
+		// Each of slots 0 to 2 is read from myInventorySlots; the first filled one picks the
+		// station.
 		if (myInventoryScript.myInventorySlots[0] != string.Empty)
 		{
 			relevantResource = myInventoryScript.myInventorySlots[0];
 		}
 		else if (myInventoryScript.myInventorySlots[1] != string.Empty)
 		{
-			relevantResource = myInventoryScript.invString_1;
+			relevantResource = myInventoryScript.myInventorySlots[1];
 		}
 		else if (myInventoryScript.myInventorySlots[2] != string.Empty)
 		{
-			relevantResource = myInventoryScript.invString_2;
+			relevantResource = myInventoryScript.myInventorySlots[2];
 		}
 		else
 		{
