@@ -72,3 +72,24 @@ public class ShipTests : RoundTest
 		Assert.Equal(Vector3.zero, ship.rigidbody.velocity);
 	}
 }
+
+public class StunTests : RoundTest
+{
+	[Fact]
+	public void ACopsStunShotStopsAShipAnsweringItsStickAndKeysForASecond()
+	{
+		StartRound(true, true, 4);
+		GameObject ship = Player(4);
+		GameObject stunShot = GameObject.Find("DesignSettings").GetComponent<NewWorldGeneratorScript_C>().stations[2].GetComponent<PoliceStationScript_C>().cop.GetComponent<PoliceScript_C>().myProjectile;
+		Object.Instantiate(stunShot, new Vector3(-3, 8, 0), Quaternion.LookRotation(Vector3.right));
+		Run(0.2f);
+		Assert.Empty(Object.FindObjectsOfType(typeof(ProjectileScript_C)));
+		Input.SetAxis("Joy4_LX", 1);
+		Input.PressKey(KeyCode.W);
+		Run(0.7f);
+		Assert.Equal(Vector3.zero, ship.rigidbody.velocity);
+		Run(0.2f);
+		Assert.True(ship.rigidbody.velocity.x > 0);
+		Assert.True(ship.rigidbody.velocity.y > 0);
+	}
+}

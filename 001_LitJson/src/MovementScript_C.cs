@@ -398,6 +398,12 @@ public class MovementScript_C : MonoBehaviour
 		// happens between physics steps.
 		OuyaInput.UpdateControllers();
 
+		// A stun shot leaves the pad and keyboard commands alone until stunTime has passed.
+		if (Time.timeSinceLevelLoad < stunTime)
+		{
+			return;
+		}
+
 		CheckControllerInputs();
 
 		//We only want keyboard controls to be used with the 4th player so that debug playing is easy.
