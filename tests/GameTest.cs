@@ -29,6 +29,21 @@ public abstract class GameTest : IDisposable
 	public void Dispose() { Engine.output = Console.Out; }
 
 	protected static void Load(int level) { Engine.LoadLevelNow(level); }
+
+	// A scene of the test's own, built as the editor would hold it.
+	protected static void Scene(Action build)
+	{
+		Engine.RegisterScene(99, build);
+		Load(99);
+	}
+
+	protected static GameObject Obj(string name, float x, float y, string tag = "Untagged")
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		go.transform.position = new Vector3(x, y, 0);
+		return go;
+	}
 	protected static void Run(float seconds) { Engine.Run(seconds); }
 
 	protected static void Tap(KeyCode key)

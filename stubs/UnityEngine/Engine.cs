@@ -428,6 +428,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.destroyed)
 					Call(b, "OnLevelWasLoaded", index);
+			ProcessDestroys();
 		}
 
 		// Every object is gone, and equals null from now on.
