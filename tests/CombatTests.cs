@@ -168,25 +168,6 @@ public class CombatTests : RoundTest
 	}
 
 	[Fact]
-	public void AFullMinerBotHeadsForTheStationOfItsFirstOreAndSellsThere()
-	{
-		StartRound(true, false, 1);
-		GameObject bot = Spawn(World.stations[0].GetComponent<StoreScript_C>().myProduct, 0, -10);
-		InventoryScript_C hold = bot.GetComponent<InventoryScript_C>();
-		hold.myInventorySlots[0] = "Verdine";
-		hold.myInventoryCount[0] = 6;
-		hold.totalNumberOfStuffInInventory = 6;
-		Run(0.1f);
-		Assert.Equal(MiningAIScript_C.MinerStates.Returning, bot.GetComponent<MiningAIScript_C>().myCurrentState);
-		Assert.Equal(new Vector3(60, -20, 0), bot.GetComponent<NPCMovementScript_C>().myDestination);
-		Place(bot, 55, -20);
-		Run(0.2f);
-		Assert.Equal(0, hold.myInventoryCount[0]);
-		Assert.Equal("", hold.myInventorySlots[0]);
-		Assert.Contains("$!", Output);
-	}
-
-	[Fact]
 	public void CometsComeFromOffTheMapAtTheCentreDropLootAndDieAtTheEndOfTheirLives()
 	{
 		StartRound(true, false, 1);
@@ -211,18 +192,38 @@ public class CombatTests : RoundTest
 
 public class MinerBotTests : RoundTest
 {
-	[Fact]
-	public void AFullMinerBotWhoseFirstSlotIsEmptyHeadsForTheStationOfItsSecond()
+	// A Miner Bot with no boss whose hold is full of one ore in the given slot.
+	InventoryScript_C FullBot(int slot, string ore)
 	{
 		StartRound(true, false, 1);
 		GameObject bot = Spawn(World.stations[0].GetComponent<StoreScript_C>().myProduct, 0, -10);
 		InventoryScript_C hold = bot.GetComponent<InventoryScript_C>();
-		hold.myInventorySlots[1] = "Reddium";
-		hold.myInventoryCount[1] = 6;
+		hold.myInventorySlots[slot] = ore;
+		hold.myInventoryCount[slot] = 6;
 		hold.totalNumberOfStuffInInventory = 6;
 		Run(0.1f);
-		Assert.Equal(GameObject.Find("reddiumStation").transform.position, bot.GetComponent<NPCMovementScript_C>().myDestination);
-		Place(bot, 55, 20);
+		return hold;
+	}
+
+	[Fact]
+	public void AFullMinerBotHeadsForTheStationOfItsFirstOreAndSellsThere()
+	{
+		InventoryScript_C hold = FullBot(0, "Verdine");
+		Assert.Equal(MiningAIScript_C.MinerStates.Returning, hold.GetComponent<MiningAIScript_C>().myCurrentState);
+		Assert.Equal(new Vector3(60, -20, 0), hold.GetComponent<NPCMovementScript_C>().myDestination);
+		Place(hold.gameObject, 55, -20);
+		Run(0.2f);
+		Assert.Equal(0, hold.myInventoryCount[0]);
+		Assert.Equal("", hold.myInventorySlots[0]);
+		Assert.Contains("$!", Output);
+	}
+
+	[Fact]
+	public void AFullMinerBotWhoseFirstSlotIsEmptyHeadsForTheStationOfItsSecond()
+	{
+		InventoryScript_C hold = FullBot(1, "Reddium");
+		Assert.Equal(GameObject.Find("reddiumStation").transform.position, hold.GetComponent<NPCMovementScript_C>().myDestination);
+		Place(hold.gameObject, 55, 20);
 		Run(0.2f);
 		Assert.Equal(0, hold.myInventoryCount[1]);
 	}
