@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
 
 	[Flags]
 	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112 }
@@ -26,14 +26,10 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
 		{
-			if (mode == ForceMode.Force)
-				force += f;
-			else if (mode == ForceMode.Impulse)
+			if (mode == ForceMode.Impulse)
 				impulse += f;
-			else if (mode == ForceMode.VelocityChange)
-				impulse += f * mass;
 			else
-				force += f * mass;
+				force += f;
 		}
 
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
@@ -101,7 +97,7 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 size = Vector3.one;
+		public Vector3 size = new Vector3(1, 1, 1);
 
 		internal override float Radius { get { return Mathf.Max(size.x, Mathf.Max(size.y, size.z)) / 2; } }
 	}

@@ -56,8 +56,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(Parse(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
 		public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
 
 		public static float GetAxis(string axisName)
@@ -75,7 +73,6 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get; internal set; }
 		// Every frame is one fixed step, so FixedUpdate and Update see the same step.
 		public static float deltaTime { get { return 0.02f; } }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 	}
 
 	public static class Application
