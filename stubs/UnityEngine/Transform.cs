@@ -70,7 +70,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
 		public Transform FindChild(string name)
 		{
