@@ -59,18 +59,23 @@ public class TradingTests : RoundTest
 	}
 
 	[Fact]
-	public void ABrokenStoreIsRebuiltForItsBuyer()
+	public void ABrokenStoreIsRebuiltForItsBuyerAndTheMouseIsPlayerFours()
 	{
-		StartRound(true, false, 1);
+		StartRound(true, true, 1, 4);
 		GameObject broken = Spawn(World.stations[1], -20, 0);
 		Place(Player(1), -25, 0);
 		Run(0.1f);
 		Assert.Equal("Buy & Fix Station: $10", Wallet(1).contextGUI.text);
-		Tap(Pad(1, OuyaButton.O));
+		Tap(KeyCode.Mouse1);
+		Assert.False(broken == null);
+		Place(Player(4), -15, 0);
+		Run(0.1f);
+		Tap(KeyCode.Mouse1);
 		Assert.True(broken == null);
-		Assert.Equal(40, Wallet(1).myCash);
+		Assert.Equal(40, Wallet(4).myCash);
+		Assert.Equal(50, Wallet(1).myCash);
 		StoreScript_C store = GameObject.Find("MinerStore(Clone)").GetComponent<StoreScript_C>();
-		Assert.Same(Player(1), store.myOwner);
+		Assert.Same(Player(4), store.myOwner);
 		Assert.True(store.isOpenForBusiness);
 	}
 

@@ -116,10 +116,7 @@ public class BrokenStoreScript_C : MonoBehaviour {
 	}
 
 	void FixedUpdate(){
-			// Only player one can also use the right mouse button, and only when the
-			// KeyboardControlsOnOff pref is 1.
-			if (OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P01) && isPlayerOneInStore ||
-				Input.GetKeyUp(KeyCode.Mouse1) && isPlayerOneInStore && PlayerPrefs.GetInt("KeyboardControlsOnOff") == 1){
+			if (OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P01) && isPlayerOneInStore){
 				TransactWithCustomer(playerOne);
 			}
 			if (OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P02) && isPlayerTwoInStore){
@@ -128,7 +125,10 @@ public class BrokenStoreScript_C : MonoBehaviour {
 			if (OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P03) && isPlayerThreeInStore){
 				TransactWithCustomer(playerThree);
 			}
-			if (OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P04) && isPlayerFourInStore){
+			// Player four can also use the right mouse button, and only when the
+			// KeyboardControlsOnOff pref is 1.
+			if (OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P04) && isPlayerFourInStore ||
+				Input.GetKeyUp(KeyCode.Mouse1) && isPlayerFourInStore && PlayerPrefs.GetInt("KeyboardControlsOnOff") == 1){
 				TransactWithCustomer(playerFour);
 			}
 	}
