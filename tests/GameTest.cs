@@ -46,12 +46,13 @@ public abstract class GameTest : IDisposable
 	}
 	protected static void Run(float seconds) { Engine.Run(seconds); }
 
-	protected static void Tap(KeyCode key)
+	// The release comes in a frame with the given number of physics steps.
+	protected static void Tap(KeyCode key, int fixedSteps = 1)
 	{
 		Input.PressKey(key);
 		Engine.Frame();
 		Input.ReleaseKey(key);
-		Engine.Frame();
+		Engine.Frame(fixedSteps);
 	}
 
 	protected static void Hold(KeyCode key, float seconds)

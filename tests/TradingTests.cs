@@ -16,7 +16,7 @@ public class TradingTests : RoundTest
 		Run(0.1f);
 		Assert.Equal("Sell Reddium: $67", Wallet(2).contextGUI.text);
 		Assert.Equal("Player One will receive $33", Wallet(2).contextGUIsmall.text);
-		Tap(Pad(2, OuyaButton.O));
+		Tap(Pad(2, OuyaButton.O), 0);
 		Assert.Equal(117, Wallet(2).myCash);
 		Assert.Equal(83, Wallet(1).myCash);
 		Assert.Equal(0, Inventory(2).totalNumberOfStuffInInventory);
@@ -70,8 +70,9 @@ public class TradingTests : RoundTest
 		Assert.False(broken == null);
 		Place(Player(4), -15, 0);
 		Run(0.1f);
-		Tap(KeyCode.Mouse1);
+		Tap(KeyCode.Mouse1, 2);
 		Assert.True(broken == null);
+		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType(typeof(StoreScript_C)) as StoreScript_C[], s => s.name == "MinerStore(Clone)"));
 		Assert.Equal(40, Wallet(4).myCash);
 		Assert.Equal(50, Wallet(1).myCash);
 		StoreScript_C store = GameObject.Find("MinerStore(Clone)").GetComponent<StoreScript_C>();
@@ -86,7 +87,7 @@ public class TradingTests : RoundTest
 		Place(Player(1), -97, 0);
 		Run(0.1f);
 		Assert.Equal("Warp: $10", Wallet(1).contextGUI.text);
-		Tap(Pad(1, OuyaButton.O));
+		Tap(Pad(1, OuyaButton.O), 0);
 		Assert.Equal(new Vector3(100, 0, 0), Player(1).transform.position);
 		Assert.Equal(40, Wallet(1).myCash);
 		Assert.Contains("[sound] warp", Output);

@@ -115,7 +115,7 @@ public class BrokenStoreScript_C : MonoBehaviour {
 		Destroy(transform.root.gameObject);
 	}
 
-	void FixedUpdate(){
+	void Update(){
 			if (OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P01) && isPlayerOneInStore){
 				TransactWithCustomer(playerOne);
 			}

@@ -274,7 +274,7 @@ public class StoreScript_C : MonoBehaviour {
 		
 	}
 	
-	void FixedUpdate () {
+	void Update () {
 		// This gives the seconds left until activationTime, rounded. Once the cooldown is over it
 		// turns zero or negative and is only shown while it is still positive.
 		cooldownTime = Mathf.Round(Time.timeSinceLevelLoad - activationTime) * -1;

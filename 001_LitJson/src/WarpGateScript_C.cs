@@ -115,7 +115,7 @@ public class WarpGateScript_C : MonoBehaviour {
 		}
 	}
 	
-	void FixedUpdate(){
+	void Update(){
 		//Math to check cooldown time
 		cooldownTime = Mathf.Round (Time.timeSinceLevelLoad - activationTime) * -1;
 		// Particles run only while the gate is usable, so they act as the ready signal.
@@ -124,7 +124,7 @@ public class WarpGateScript_C : MonoBehaviour {
 		} else if (Time.timeSinceLevelLoad < activationTime && myParticleSystem.isPlaying == true){
 				myParticleSystem.Stop ();
 			}
-		// Presses are read in FixedUpdate, so a press between physics steps can be missed.
+		// Presses are read in Update, so each release is seen once, whatever the physics steps.
 		if(OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer.P01) && isPlayerOneInGate == true)
 		{
 			TransactWithCustomer(playerOne);

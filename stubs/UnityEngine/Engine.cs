@@ -459,9 +459,10 @@ namespace UnityEngine
 					Call(b, message, null);
 		}
 
-		// One frame of Time.deltaTime: Start, FixedUpdate, physics, Update, coroutines and
-		// invokes, OnGUI, end-of-frame coroutines, destroys and a pending level load.
-		public static void Frame()
+		// One frame of Time.deltaTime: Start, FixedUpdate and physics once per fixed step, Update,
+		// coroutines and invokes, OnGUI, end-of-frame coroutines, destroys and a pending level
+		// load. A frame drawn between two physics steps has none, a late one two or more.
+		public static void Frame(int fixedSteps = 1)
 		{
 			frameCount++;
 			Time.time += Time.deltaTime;
@@ -477,8 +478,11 @@ namespace UnityEngine
 				if (routine != null)
 					b.StartCoroutine(routine);
 			}
-			Broadcast(list, "FixedUpdate");
-			Physics.Step();
+			for (int i = 0; i < fixedSteps; i++)
+			{
+				Broadcast(list, "FixedUpdate");
+				Physics.Step();
+			}
 			Broadcast(list, "Update");
 			RunCoroutines(false);
 			Broadcast(list, "OnGUI");

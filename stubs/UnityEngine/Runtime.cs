@@ -71,7 +71,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		// Every frame is one fixed step, so FixedUpdate and Update see the same step.
+		// Frames and fixed steps take the same time, so FixedUpdate and Update see the same step.
 		public static float deltaTime { get { return 0.02f; } }
 	}
 
