@@ -173,6 +173,7 @@ public static partial class Scenes
 		pirate.AddComponent<RapSheetScript_C>().crimeRating = 5;
 		Sphere(pirate, 12, true);
 		pirate.GetComponent<HealthScript_C>().prizeDrops = new[] { coins[0] };
+		pirate.GetComponent<HealthScript_C>().prizeDropMin = pirate.GetComponent<HealthScript_C>().prizeDropMax = 1;
 
 		GameObject asteroid = Engine.Prefab("Asteroid");
 		asteroid.tag = "Asteroid";

@@ -74,7 +74,9 @@ public class CombatTests : RoundTest
 		Place(Player(1), 170, 0);
 		Engine.Frame();
 		Assert.False(Player(1).GetComponent<MovementScript_C>().enabled);
-		Place(Player(1), 0, 0);
+		Run(3.3f);
+		Assert.Equal(45, Wallet(1).myCash);
+		Assert.Equal(new Vector3(-1, 10, 0), Player(1).transform.position);
 		GameObject pirate = Spawn(GameObject.Find("DesignSettings").GetComponent<NewWorldGeneratorScript_C>().stations[3].GetComponent<PirateSpawnerScript_C>().piratePrefab, 20, 20);
 		Engine.Frame();
 		float coins = Coins();
@@ -187,6 +189,15 @@ public class CombatTests : RoundTest
 		Run(0.1f);
 		Assert.True(comet == null);
 		Assert.InRange(Count("Pickup") - dropped, 5, 9);
+		GameObject planet = Spawn(World.planets[0], 0, -30);
+		GameObject fast = Spawn(settings.GetComponent<CometDropperScript>().cometArray[0], 10, -30);
+		fast.GetComponent<CometLootScript_C>().deathDropMin = fast.GetComponent<CometLootScript_C>().deathDropMax = 5;
+		fast.rigidbody.velocity = new Vector3(-80, 0, 0);
+		dropped = Count("Pickup");
+		Run(0.2f);
+		Assert.True(fast == null);
+		Assert.Equal(5, Count("Pickup") - dropped);
+		Assert.True(planet != null);
 	}
 }
 

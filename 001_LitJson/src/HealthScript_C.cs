@@ -23,6 +23,11 @@ public class HealthScript_C : MonoBehaviour
     /// during the one second death delay; Respawn clears it again.
     /// </summary>
     private bool isDead;
+    /// <summary>
+    /// Set by Death so that it runs once however many collisions or frames call it; Respawn clears
+    /// it again.
+    /// </summary>
+    private bool hasDied;
     //the visual effect that plays when the object spawns.
     public GameObject mySpawnVFX;
 
@@ -327,8 +332,8 @@ public class HealthScript_C : MonoBehaviour
             }
         }
 
-        // Any object that is not immortal dies on touching a star or comet, so a comet may call
-        // Death twice in one collision.
+        // Any object that is not immortal dies on touching a star or comet; Death itself runs
+        // only once when a comet reaches it twice here.
         if (collision.gameObject.tag == "Star" || collision.gameObject.tag == "Comet")
         {
             if (!isImmortal)
@@ -347,9 +352,9 @@ public class HealthScript_C : MonoBehaviour
 
         if (collision.gameObject.tag != "Projectile")
         {
-            // Any impact faster than 70 units per second kills, with no check of isImmortal,
-            // isShielded or isDead; projectiles are left out here.
-            if (collision.relativeVelocity.magnitude > 70)
+            // Any impact faster than 70 units per second kills what is neither immortal nor
+            // shielded; projectiles are left out here.
+            if (collision.relativeVelocity.magnitude > 70 && !isImmortal && !isShielded)
             {
                 print("Death by collision!");
                 Death();
@@ -455,10 +460,10 @@ public class HealthScript_C : MonoBehaviour
 		private void DropPrize()
 		{
 			//drop a random number of prizes
-			int numberOfPrizesToDrop = Random.Range(prizeDropMin,prizeDropMax);
+			int numberOfPrizesToDrop = Random.Range(prizeDropMin,prizeDropMax + 1);
 			
 			//add however many prizes the designer says need to be dropped
-			for (int i = 0; i <= numberOfPrizesToDrop; i++)
+			for (int i = 0; i < numberOfPrizesToDrop; i++)
 			{
 				int prizeToDelare = Random.Range(0, prizeDrops.Length);
 			
@@ -550,6 +555,11 @@ public class HealthScript_C : MonoBehaviour
     //This method destroys the object and also destroys its visual death effect...
     public void Death()
     {
+        if (hasDied)
+        {
+            return;
+        }
+        hasDied = true;
         DropDeathCash();
 
         if (gameObject.tag == "Police")
@@ -680,6 +690,7 @@ public class HealthScript_C : MonoBehaviour
     public void Respawn()
     {
         isDead = false;
+        hasDied = false;
 
         // Respawn needs a rigidbody and a wallet; a player without them throws here.
         rigidbody.velocity=Vector3.zero;  //this deletes all movement forces applied off-plane (used when player flies into the air)
