@@ -332,8 +332,7 @@ public class HealthScript_C : MonoBehaviour
             }
         }
 
-        // Any object that is not immortal dies on touching a star or comet; Death itself runs
-        // only once when a comet reaches it twice here.
+        // Any object that is not immortal dies on touching a star or comet.
         if (collision.gameObject.tag == "Star" || collision.gameObject.tag == "Comet")
         {
             if (!isImmortal)
