@@ -80,6 +80,9 @@ public class SetUpTests : RoundTest
 		Run(2);
 		Assert.Equal(new Vector3(125, -5, -60), camera.transform.position);
 		CameraScript_C zoom = camera.GetComponent<CameraScript_C>();
+		zoom.myTarget = Obj("Buoy", -20, 2).transform;
+		Run(2);
+		Assert.Equal(-20, camera.transform.position.x, 1);
 		zoom.ZoomIn();
 		Assert.Equal(-59.25f, camera.transform.position.z);
 		zoom.ZoomOut();

@@ -72,8 +72,7 @@ public class CameraScript_C : MonoBehaviour
         myTransform.parent = null; //de-parent camera from player        
         if (myTarget != null)
         {
-            // myTarget is read only here; a target set later leaves myTargetsTransform null and
-            // FixedUpdate then throws.
+            // FixedUpdate follows myTarget itself, so a target set after Awake is followed too.
             myTargetsTransform = myTarget.transform;            
         }
     }
@@ -329,7 +328,7 @@ public class CameraScript_C : MonoBehaviour
         {
             // SmoothDamp also moves z toward the target's z, but only the clamped x and y are used
             // below, so the zoom depth stays.
-            Vector3 scrollPosition = Vector3.SmoothDamp(myTransform.position, myTargetsTransform.position, ref followVelocity, smoothDamp);            
+            Vector3 scrollPosition = Vector3.SmoothDamp(myTransform.position, myTarget.position, ref followVelocity, smoothDamp);            
             // The view centre is held within ±mapSizeX and ±mapSizeY, so 125 by 5 with the default
             // values.
             if (scrollPosition.x > BaseDesignScript_C.mapSizeX)
