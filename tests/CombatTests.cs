@@ -132,13 +132,14 @@ public class CombatTests : RoundTest
 	[Fact]
 	public void TheSpawnerKeepsToTheEnemyCapAndAPirateFiresAtAShipInSight()
 	{
-		StartRound(true, false, 1);
+		StartRound(true, false, 1, 2);
 		Spawn(World.stations[3], 60, 0);
 		Run(40);
 		Assert.Equal(BaseDesignScript_C.enemyCap, BaseDesignScript_C.enemyCount);
 		Assert.Equal(BaseDesignScript_C.enemyCap, Count("Enemy"));
 		GameObject pirate = GameObject.FindGameObjectWithTag("Enemy");
-		Place(Player(1), pirate.transform.position.x + 8, pirate.transform.position.y);
+		Assert.Equal(7, pirate.GetComponent<PirateBehaviourScript_C>().weaponRange);
+		Place(Player(1), pirate.transform.position.x + 5, pirate.transform.position.y);
 		Run(0.2f);
 		Assert.Same(Player(1).transform, pirate.GetComponent<PirateBehaviourScript_C>().myTarget);
 		Run(0.5f);
@@ -147,6 +148,27 @@ public class CombatTests : RoundTest
 		Object.Destroy(pirate);
 		Engine.Frame();
 		Assert.Equal(BaseDesignScript_C.enemyCap - 1, BaseDesignScript_C.enemyCount);
+	}
+
+	[Fact]
+	public void ACopScansForPiratesInRangeOnlyWhileItHasNoTarget()
+	{
+		StartRound(true, false, 1);
+		GameObject cop = Spawn(World.stations[2].GetComponent<PoliceStationScript_C>().cop, 0, -20);
+		PoliceScript_C police = cop.GetComponent<PoliceScript_C>();
+		GameObject pirate = Obj("Pirate", 10, -20, "Enemy");
+		pirate.AddComponent<RapSheetScript_C>().crimeRating = 5;
+		Run(2.1f);
+		Assert.Same(pirate, police.policeTarget);
+		Place(pirate, cop.transform.position.x + 60, -20);
+		police.policeTarget = null;
+		Run(2);
+		Assert.Null(police.policeTarget);
+		Player(1).GetComponent<RapSheetScript_C>().crimeRating = 1;
+		police.policeTarget = Player(1);
+		Place(pirate, cop.transform.position.x + 5, cop.transform.position.y);
+		Run(2);
+		Assert.Same(Player(1), police.policeTarget);
 	}
 
 	[Fact]

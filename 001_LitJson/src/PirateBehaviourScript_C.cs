@@ -45,8 +45,9 @@ public class PirateBehaviourScript_C : MonoBehaviour {
 		initialPush.z = 0;
 		myNPCMovementScript.SetDestination(initialPush, false);
 
-		// Blocks until a leader is set; the following loop runs until the leader is gone, and only
-		// after that is the range adjusted.
+		AdjustRangeAccordingToPlayerCount();
+
+		// Blocks until a leader is set; the following loop runs until the leader is gone.
 		while (myLeader == null)
 		{
 			//Off to wander I go!
@@ -61,8 +62,6 @@ public class PirateBehaviourScript_C : MonoBehaviour {
 			myNPCMovementScript.SetDestination(myLeader.transform.position, false);
 			yield return null;
 		}
-
-		AdjustRangeAccordingToPlayerCount();
 	}
 
 	void OnDestroy ()

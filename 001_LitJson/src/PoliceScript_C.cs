@@ -40,8 +40,8 @@ public class PoliceScript_C : MonoBehaviour {
 	}
 
 	void Start () {
-		// Scans every 2 seconds, starting 2 seconds after Start, and keeps running even after a
-		// target has been set.
+		// Scans every 2 seconds, starting 2 seconds after Start; a scan while a target is set
+		// does nothing.
 		InvokeRepeating("CheckForNearbyPirates", 2f, 2f);
 		if (myHomeStation!=null && myHomeStation.tag != "PoliceStation"){
 			print ("Error!  Something strange set as my home police station: " + myHomeStation + "!");
@@ -69,6 +69,9 @@ public class PoliceScript_C : MonoBehaviour {
 	
 	// If a police cop spawns/is response with no target, it scans for nearby pirates as a default target.
 	void CheckForNearbyPirates() {
+		if (policeTarget != null){
+			return;
+		}
 		GameObject[] allPirates;
 		allPirates = GameObject.FindGameObjectsWithTag("Enemy");
 		
@@ -79,6 +82,7 @@ public class PoliceScript_C : MonoBehaviour {
 		// Only a pirate nearer than both the best so far and pirateSearchRange can become the
 		// target.
 		float distance = Mathf.Infinity;		// set this to infinity so that the software will only listen to objects that are closer
+		closest = null;
 		for (int i=0;i<allPirates.Length;i++){
 			float curDistance = Vector3.Distance(allPirates[i].transform.position, myTransform.position);
 			if (curDistance < distance && curDistance < pirateSearchRange) {
@@ -86,8 +90,6 @@ public class PoliceScript_C : MonoBehaviour {
 				distance = curDistance;
 			}
 		}
-		// closest is a field that is never reset here, so a pirate picked on an earlier scan stays
-		// the result even if it is now out of range.
 		if (closest != null){
 			Debug.Log("Target found: " + closest.name);
 			SetPoliceTarget(closest);
