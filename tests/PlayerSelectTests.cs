@@ -53,6 +53,9 @@ public class PlayerSelectTests : GameTest
 	public void ReturnStartsAOnePlayerKeyboardGameAsPlayerFour()
 	{
 		Load(2);
+		C_PlayerSelectScript select = Object.FindObjectOfType(typeof(C_PlayerSelectScript)) as C_PlayerSelectScript;
+		select.backgroundMusic = select.confirmSound;
+		HighScoreManager.currentRound = 3;
 		Run(0.6f);
 		Tap(KeyCode.Alpha2);
 		Tap(KeyCode.Return);
@@ -61,6 +64,8 @@ public class PlayerSelectTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("isPlayerFourPlaying"));
 		Assert.Equal(0, PlayerPrefs.GetInt("isPlayerTwoPlaying"));
 		Assert.Equal(1, PlayerPrefs.GetInt("KeyboardControlsOnOff"));
+		Engine.Frame();
+		Assert.Contains("Round 1 of 3.", Output);
 	}
 
 	[Fact]

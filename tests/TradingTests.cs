@@ -56,6 +56,15 @@ public class TradingTests : RoundTest
 		float before = Vector3.Distance(bot.transform.position, ship.transform.position);
 		Run(3);
 		Assert.True(Vector3.Distance(bot.transform.position, ship.transform.position) < before - 10);
+		Place(ship, -60, 0);
+		Vector3 speed = bot.rigidbody.velocity;
+		Engine.Frame();
+		float push = (bot.rigidbody.velocity - speed).magnitude;
+		speed = bot.rigidbody.velocity;
+		for (int i = 0; i < 20; i++)
+			Engine.Frame(0);
+		Engine.Frame();
+		Assert.True((bot.rigidbody.velocity - speed).magnitude < 2 * push);
 	}
 
 	[Fact]

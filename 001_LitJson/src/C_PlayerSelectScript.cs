@@ -64,13 +64,12 @@ public class C_PlayerSelectScript : MonoBehaviour {
 		PlayerPrefs.SetInt("isPlayerThreePlaying", 0);
 		PlayerPrefs.SetInt("isPlayerFourPlaying", 0);
 
+		// Reset before the music delay, so a game started during it begins at round one.
+		HighScoreManager.currentRound = 0;
+
 		if(backgroundMusic != null){
 			yield return new WaitForSeconds(backgroundMusicDelay);
 		}
-
-		// Only runs after the music delay, because the earlier yield postpones it by
-		// backgroundMusicDelay seconds.
-		HighScoreManager.currentRound = 0;
 
 	}//END Start
 

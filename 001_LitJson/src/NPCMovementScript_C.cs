@@ -40,8 +40,8 @@ public class NPCMovementScript_C : MonoBehaviour {
 	void LookAtTarget(Vector3 target)
 	{
 		Quaternion rotation = Quaternion.LookRotation(target - transform.position, Vector3.forward);
-		// Turn rate is proportional to frame time, for example 11 * 0.02 gives a 22% slerp per
-		// frame.
+		// Turn rate is proportional to the step time, for example 11 * 0.02 gives a 22% slerp per
+		// step.
 		transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * turnSpeed);
 	}
 	
@@ -52,8 +52,8 @@ public class NPCMovementScript_C : MonoBehaviour {
 		rigidbody.AddForce(moveDirection * speed);
 	}
 
-	// Update is called once per frame
-	void Update () 
+	// FixedUpdate is called once per physics step, so the push does not grow with the frame rate
+	void FixedUpdate () 
 	{
 		// Vector3.zero means no destination, so the world origin itself can never be a target.
 		if (myDestination != Vector3.zero)
