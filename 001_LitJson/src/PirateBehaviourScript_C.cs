@@ -150,9 +150,9 @@ public class PirateBehaviourScript_C : MonoBehaviour {
 	{
 		if (myShootSFX[0] != null)
 		{
-			// The upper bound is exclusive, so only clips 0 and 1 are ever picked, and only slot 0
-			// is checked for a clip.
-			int choice = Random.Range(0, 2);
+			// The upper bound is exclusive, so any clip can be picked; only slot 0 is checked for a
+			// clip.
+			int choice = Random.Range(0, myShootSFX.Length);
 			
 			MultiAudioSource.PlayClipAtPoint(myShootSFX[choice], gameObject.transform.position, 0.25f);
 		}

@@ -63,7 +63,8 @@ public class PirateSpawnerScript_C : MonoBehaviour {
     }
 
     /// <summary>
-    /// Super pirates skip the enemy cap and are not added to the count.
+    /// Super pirates skip the enemy cap but are counted, as each pirate takes itself off the count
+    /// when destroyed.
     /// </summary>
     void SpawnSuperPirate(Transform target)
     {
@@ -76,6 +77,7 @@ public class PirateSpawnerScript_C : MonoBehaviour {
         playerPosition.z = 0;
         newPirate.transform.LookAt(playerPosition, Vector3.forward);
         newPirate.GetComponent<PirateBehaviourScript_C>().myTarget = target;
+        BaseDesignScript_C.IncreaseEnemyCount();
     }
 
     void ResetSpawnDelay()

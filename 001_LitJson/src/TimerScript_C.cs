@@ -21,8 +21,8 @@ public class TimerScript_C : MonoBehaviour {
 		float t = Time.time - startTime;
 		// Calculate seconds until restart
 		restSeconds = countDownSeconds - t;
-		// For sound alert
-		if(restSeconds == 60) {
+		// For sound alert, once, as the count passes the minute
+		if(restSeconds <= 60 && previousRestSeconds > 60) {
 			print ("One Minute Left");
 		}
 		// No time left - go to the next level!
@@ -31,6 +31,7 @@ public class TimerScript_C : MonoBehaviour {
 		}
 		// Round rest seconds for display
 		roundedRestSeconds = Mathf.CeilToInt(restSeconds);
+		previousRestSeconds = roundedRestSeconds;
 		// Display the time in minutes & seconds
 		displaySeconds = roundedRestSeconds % 60;
 		// With 219.3 seconds left, CeilToInt gives 220 and the display shows 03:40.

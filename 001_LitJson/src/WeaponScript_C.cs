@@ -31,9 +31,8 @@ public class WeaponScript_C : MonoBehaviour {
 	
 	public void PlayShootSFX(){
 		if (myShootSFX[0] != null){
-			// The int overload excludes 2, so only slots 0 and 1 are ever played whatever the
-			// array length.
-			int decision = Random.Range(0,2);
+			// The int overload excludes its upper bound, so any slot of the array can be played.
+			int decision = Random.Range(0,myShootSFX.Length);
 			
 			MultiAudioSource.PlayClipAtPoint(myShootSFX[decision], gameObject.transform.position, 0.25f);
 		}
