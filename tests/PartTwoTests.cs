@@ -54,8 +54,8 @@ public class PartTwoTests : GameTest
 			timer.AddComponent<TimerScript>().countDownSeconds = 7;
 		});
 		Engine.Frame();
-		Assert.Equal("00:06", shown.text);
-		Run(0.9f);
+		Assert.Equal("00:07", shown.text);
+		Run(1.9f);
 		Assert.Equal(20, shown.fontSize);
 		Run(0.14f);
 		Assert.Equal("00:05", shown.text);
@@ -180,16 +180,25 @@ public class PartTwoTests : GameTest
 		Assert.InRange(Vector3.Distance(waypoint, new Vector3(10, 10, 0)), 0, 60);
 		Run(3.8f);
 		Assert.Equal(2, Output.Split("[sound] beep").Length - 1);
+		wanderer.AddComponent<SphereCollider>().radius = 1.5f;
+		wanderer.transform.position = new Vector3(20, 0, 0);
+		wanderer.transform.LookAt(Vector3.zero);
+		foreach (string field in new[] { "waypoint", "nextWaypointTime" })
+			typeof(WanderingScript).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(wanderer.GetComponent<WanderingScript>(), field == "waypoint" ? (object)Vector3.zero : 1000f);
+		Engine.Frame();
+		Assert.Equal(19.5f, wanderer.transform.position.x, 3);
 	}
 
 	[Fact]
-	public void GlobalAudioScriptGivesTheOffsetFromTheOnlyPlayerOrFarAwayWithNone()
+	public void GlobalAudioScriptGivesTheOffsetFromTheClosestPlayerOrFarAwayWithNone()
 	{
 		Scene(() => Obj("Listener", 1, 1).AddComponent<GlobalAudioScript>());
 		Assert.Equal(new Vector3(300, 300, 300), GlobalAudioScript.GetRelativePositionOfClosestPlayer(Vector3.zero));
 		Assert.Contains("No player found, so spawning sound very far away.", Output);
 		Obj("Player", 2, 3, "Player");
 		Assert.Equal(new Vector3(3, -1, 0), GlobalAudioScript.GetRelativePositionOfClosestPlayer(new Vector3(5, 2, 0)));
+		Obj("Player", 10, 0, "Player");
+		Assert.Equal(new Vector3(-1, 1, 0), GlobalAudioScript.GetRelativePositionOfClosestPlayer(new Vector3(9, 1, 0)));
 		Engine.Frame();
 		Assert.Equal(new Vector3(1, 1, 0), GlobalAudioScript.myPosition);
 	}

@@ -48,9 +48,15 @@ public class GlobalAudioScript : MonoBehaviour
             return new UnityEngine.Vector3(300f, 300f, 300f);
         }
 
+        distanceToClosestPlayer = UnityEngine.Mathf.Infinity;
         foreach (GameObject player in playerList)
         {
             print(player);
+            if ((soundPosition - player.transform.position).magnitude < distanceToClosestPlayer)
+            {
+                distanceToClosestPlayer = (soundPosition - player.transform.position).magnitude;
+                vector = soundPosition - player.transform.position;
+            }
         }
         return vector;
     }

@@ -33,14 +33,13 @@ public class TimerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Example: countDownSeconds 130 and t 5.4 give restSeconds 124, shown as "02:04".
+    /// Example: countDownSeconds 130 and t 5.4 give restSeconds 125, shown as "02:05".
     /// </summary>
     public virtual void OnGUI()
     {
         float t = UnityEngine.Time.time - startTime;
-        // Casting truncates toward zero, so restSeconds is 0 whenever fewer than one second
-        // remains.
-        restSeconds = (int)(countDownSeconds - t);
+        // Rounded up, so restSeconds reaches 0 only when the time is up.
+        restSeconds = UnityEngine.Mathf.CeilToInt(countDownSeconds - t);
         if (restSeconds == 60)
             print("One Minute Left");
         if (restSeconds == 0)

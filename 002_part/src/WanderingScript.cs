@@ -29,8 +29,9 @@ public class WanderingScript : MonoBehaviour
 	// Update is called once per frame
 	public void Update () 
 	{
-		// Anything hit along the line picks a new waypoint instead of moving.
-		if (!Physics.Linecast(transform.position * 1.1f, waypoint))
+		// Anything hit along the line from just ahead of the object picks a new waypoint instead
+		// of moving.
+		if (!Physics.Linecast(transform.position + transform.TransformDirection(Vector3.forward) * 1.1f, waypoint))
 			transform.position += transform.TransformDirection(Vector3.forward) * speed;
 		else
 			Wander();
