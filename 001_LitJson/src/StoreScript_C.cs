@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Station that either sells itself to a player, buys a product from players or sells one to them.
 /// Each player's presence is tracked by trigger stay and exit, and transactions fire on button
-/// release in FixedUpdate.
+/// release in Update.
 /// </summary>
 public class StoreScript_C : MonoBehaviour {
 

@@ -56,8 +56,7 @@ public class WarpGateScript_C : MonoBehaviour {
 
 				collider.transform.root.gameObject.GetComponent<PlayerWalletScript_C> ().SetContextText ("Warp: $" + EconomyScript_C.warpPrice, true);	
 			} else {
-				// cooldownTime is refreshed in FixedUpdate, so the number shown may lag one
-				// physics step.
+				// cooldownTime is refreshed in Update, so the number shown may lag one frame.
 				collider.transform.root.gameObject.GetComponent<PlayerWalletScript_C> ().SetContextText ("Cooldown: " + cooldownTime +"s", false);	// Warp gate is not ready.
 			}		
 		}
