@@ -20,7 +20,6 @@ public class CameraScript_C : MonoBehaviour
     private float smoothDamp = 0.2f;
     private Vector3 followVelocity = Vector3.zero;
     private Transform myTransform;
-    private Transform myTargetsTransform;
     private Vector3 followPoint; //point for camera to move towards
     private float myTargetsDistanceFromCentre;
    
@@ -70,11 +69,6 @@ public class CameraScript_C : MonoBehaviour
         // Unparenting lets the camera follow the player smoothly and stay put if the player is
         // deactivated.
         myTransform.parent = null; //de-parent camera from player        
-        if (myTarget != null)
-        {
-            // FixedUpdate follows myTarget itself, so a target set after Awake is followed too.
-            myTargetsTransform = myTarget.transform;            
-        }
     }
 
     public void Start()

@@ -52,10 +52,11 @@ public class GlobalAudioScript : MonoBehaviour
         foreach (GameObject player in playerList)
         {
             print(player);
-            if ((soundPosition - player.transform.position).magnitude < distanceToClosestPlayer)
+            UnityEngine.Vector3 offset = soundPosition - player.transform.position;
+            if (offset.magnitude < distanceToClosestPlayer)
             {
-                distanceToClosestPlayer = (soundPosition - player.transform.position).magnitude;
-                vector = soundPosition - player.transform.position;
+                distanceToClosestPlayer = offset.magnitude;
+                vector = offset;
             }
         }
         return vector;
