@@ -12,32 +12,32 @@ public class AsteroidScript : MonoBehaviour
 
     public bool wrapAround;
 
-    private UnityEngine.Component[] myRenderers;
+    private Component[] myRenderers;
 
     private bool renderersEnabled;
 
-    private UnityEngine.Transform myTransform;
+    private Transform myTransform;
 
-    private UnityEngine.Rigidbody myRigidBody;
+    private Rigidbody myRigidBody;
 
-    private UnityEngine.Vector3 eulerAngleVelocity;
+    private Vector3 eulerAngleVelocity;
 
-    public UnityEngine.Quaternion deltaRotation;
+    public Quaternion deltaRotation;
 
-    private UnityEngine.Transform nearestPlayer;
+    private Transform nearestPlayer;
 
     private float nearestDist;
 
     private float currentDist;
 
-    private UnityEngine.GameObject[] playerList;
+    private GameObject[] playerList;
 
     public AsteroidScript()
     {
         wrapAround = true;
         renderersEnabled = true;
-        eulerAngleVelocity = new UnityEngine.Vector3(6, 3, 2);
-        nearestDist = UnityEngine.Mathf.Infinity;
+        eulerAngleVelocity = new Vector3(6, 3, 2);
+        nearestDist = Mathf.Infinity;
     }
 
     public virtual void Awake()
@@ -45,7 +45,7 @@ public class AsteroidScript : MonoBehaviour
         myTransform = transform;
         // References are cached here so Update avoids repeated component lookups.
         myRigidBody = rigidbody;
-        myRenderers = GetComponentsInChildren(typeof(UnityEngine.Renderer));
+        myRenderers = GetComponentsInChildren(typeof(Renderer));
         // Searching here gives Update a target on its first frame, before the repeating search in
         // Start begins.
         FindNearestPlayer();
@@ -55,7 +55,7 @@ public class AsteroidScript : MonoBehaviour
     {
         float scaleModifier;
         // Flattens z to 0 so the asteroid stays on the play plane.
-        myTransform.position = new UnityEngine.Vector3(myTransform.position.x, myTransform.position.y, 0);
+        myTransform.position = new Vector3(myTransform.position.x, myTransform.position.y, 0);
         transform.rotation = UnityEngine.Random.rotation;
         scaleModifier = UnityEngine.Random.Range(0.75f, 1.25f);
         // Refreshes the nearest player once per second rather than every frame.
@@ -66,20 +66,20 @@ public class AsteroidScript : MonoBehaviour
     {
         // Beyond plus or minus 5 on x, pushes up on the right side and down on the left.
         if (gameObject.transform.position.x > 5)
-            gameObject.rigidbody.AddForce(UnityEngine.Vector3.up * 2500);
+            gameObject.rigidbody.AddForce(Vector3.up * 2500);
         else if (gameObject.transform.position.x < -5)
-            gameObject.rigidbody.AddForce(UnityEngine.Vector3.up * -2500);
+            gameObject.rigidbody.AddForce(Vector3.up * -2500);
     }
 
     public virtual void FindNearestPlayer()
     {
         // Reset on each search so a closer player can replace the old target. With no players
         // tagged, the previous target is kept.
-        nearestDist = UnityEngine.Mathf.Infinity;
-        playerList = UnityEngine.GameObject.FindGameObjectsWithTag("Player");
+        nearestDist = Mathf.Infinity;
+        playerList = GameObject.FindGameObjectsWithTag("Player");
         foreach (GameObject player in playerList)
         {
-            currentDist = UnityEngine.Vector3.Distance(transform.position, player.transform.position);
+            currentDist = Vector3.Distance(transform.position, player.transform.position);
             if (currentDist < nearestDist)
             {
                 nearestPlayer = player.transform;
@@ -94,14 +94,13 @@ public class AsteroidScript : MonoBehaviour
 
     public virtual void Update()
     {
-        bool enabled_branch = true;
         // A destroyed player compares equal to null in Unity, so the asteroid then hides.
-        if (nearestPlayer != null && UnityEngine.Vector3.Distance(transform.position, nearestPlayer.position) < 60)
+        if (nearestPlayer != null && Vector3.Distance(transform.position, nearestPlayer.position) < 60)
         {
-            deltaRotation = UnityEngine.Quaternion.Euler(eulerAngleVelocity * UnityEngine.Time.deltaTime);
+            deltaRotation = Quaternion.Euler(eulerAngleVelocity * Time.deltaTime);
             myRigidBody.MoveRotation(rigidbody.rotation * deltaRotation);
             // Rotating a rigidbody can push it off z = 0, so z is pinned again.
-            myTransform.position = new UnityEngine.Vector3(myTransform.position.x, myTransform.position.y, 0);
+            myTransform.position = new Vector3(myTransform.position.x, myTransform.position.y, 0);
             // The flag means renderers are switched only when visibility changes, not every frame.
             if (!renderersEnabled)
             {
@@ -113,7 +112,7 @@ public class AsteroidScript : MonoBehaviour
                 renderersEnabled = true;
             }
         }
-        else if (renderersEnabled == enabled_branch)
+        else if (renderersEnabled)
         {
             foreach (Renderer myRenderer in myRenderers)
             {
@@ -123,7 +122,7 @@ public class AsteroidScript : MonoBehaviour
             renderersEnabled = false;
         }
 
-        if (wrapAround == enabled_branch)
+        if (wrapAround)
             WrapAround();
     }
 }

@@ -8,7 +8,7 @@ using UnityScript.Lang;
 [Serializable]
 public class CometLootScript : MonoBehaviour
 {
-    public UnityEngine.GameObject[] LootList;
+    public GameObject[] LootList;
 
     public float minDropDelayInSeconds;
 
@@ -22,7 +22,7 @@ public class CometLootScript : MonoBehaviour
 
     private float nextDropTime;
 
-    private UnityEngine.GameObject lootToDrop;
+    private GameObject lootToDrop;
 
     public CometLootScript()
     {
@@ -35,20 +35,20 @@ public class CometLootScript : MonoBehaviour
     public virtual void Start()
     {
         // The first drop comes 3 to 6 seconds after the level loads, with the default delays.
-        nextDropTime = UnityEngine.Time.timeSinceLevelLoad + UnityEngine.Random.Range(minDropDelayInSeconds, maxDropDelayInSeconds);
+        nextDropTime = Time.timeSinceLevelLoad + UnityEngine.Random.Range(minDropDelayInSeconds, maxDropDelayInSeconds);
     }
 
     public virtual void DropLoot()
     {
         if (LootList.get_length() > 0)
         {
-            lootToDrop = (GameObject)UnityEngine.Object.Instantiate(LootList[UnityEngine.Random.Range(0, LootList.get_length())], transform.position, transform.rotation);
+            lootToDrop = (GameObject)Instantiate(LootList[UnityEngine.Random.Range(0, LootList.get_length())], transform.position, transform.rotation);
             // The integer range gives a push from -25 to 24 along the comet's up axis.
-            lootToDrop.rigidbody.AddForce(transform.up * (float)UnityEngine.Random.Range(-25, 25));
-            lootToDrop.transform.position = new UnityEngine.Vector3(lootToDrop.transform.position.x, lootToDrop.transform.position.y, 0);
+            lootToDrop.rigidbody.AddForce(transform.up * UnityEngine.Random.Range(-25, 25));
+            lootToDrop.transform.position = new Vector3(lootToDrop.transform.position.x, lootToDrop.transform.position.y, 0);
             // The next drop is scheduled only when something dropped. With an empty list, the
             // check repeats every fixed step.
-            nextDropTime = UnityEngine.Time.timeSinceLevelLoad + UnityEngine.Random.Range(minDropDelayInSeconds, maxDropDelayInSeconds);
+            nextDropTime = Time.timeSinceLevelLoad + UnityEngine.Random.Range(minDropDelayInSeconds, maxDropDelayInSeconds);
         }
     }
 
@@ -56,14 +56,13 @@ public class CometLootScript : MonoBehaviour
     {
         // The integer maximum is exclusive, so the defaults of 5 and 10 give 5 to 9 pieces.
         int deathLootNumber = UnityEngine.Random.Range(deathDropMin, deathDropMax);
-        int count = 0;
-        for (count = 0; count < deathLootNumber; count++)
+        for (int count = 0; count < deathLootNumber; count++)
         {
             // Scatters each piece within 2 units of the comet, then flattens z to 0.
-            UnityEngine.Vector3 position = UnityEngine.Random.insideUnitSphere * 2;
+            Vector3 position = UnityEngine.Random.insideUnitSphere * 2;
             position += transform.position;
             position.z = 0;
-            UnityEngine.Object.Instantiate(LootList[UnityEngine.Random.Range(0, LootList.get_length())], position, transform.rotation);
+            Instantiate(LootList[UnityEngine.Random.Range(0, LootList.get_length())], position, transform.rotation);
         }
     }
 
@@ -75,7 +74,7 @@ public class CometLootScript : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        if (UnityEngine.Time.timeSinceLevelLoad > nextDropTime)
+        if (Time.timeSinceLevelLoad > nextDropTime)
             DropLoot();
     }
 }

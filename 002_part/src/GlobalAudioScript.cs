@@ -7,17 +7,17 @@ public class GlobalAudioScript : MonoBehaviour
 {
     public float falloff;
 
-    private UnityEngine.Vector3 nearestPlayer;
+    private Vector3 nearestPlayer;
 
     /// <summary>
     /// Static fields are shared by every instance, so the last instance to run Start sets
     /// myPosition.
     /// </summary>
     [NonSerialized]
-    public static UnityEngine.Vector3 myPosition;
+    public static Vector3 myPosition;
 
     [NonSerialized]
-    public static UnityEngine.GameObject[] playerList;
+    public static GameObject[] playerList;
 
     [NonSerialized]
     public static float distanceToClosestPlayer;
@@ -32,12 +32,12 @@ public class GlobalAudioScript : MonoBehaviour
         myPosition = gameObject.transform.position;
     }
 
-    public static UnityEngine.Vector3 GetRelativePositionOfClosestPlayer(UnityEngine.Vector3 soundPosition)
+    public static Vector3 GetRelativePositionOfClosestPlayer(Vector3 soundPosition)
     {
         // The player list is searched again on every call, so players that spawn or are removed
         // later are picked up.
-        playerList = UnityEngine.GameObject.FindGameObjectsWithTag("Player");
-        UnityEngine.Vector3 vector = default(UnityEngine.Vector3);
+        playerList = GameObject.FindGameObjectsWithTag("Player");
+        Vector3 closestOffset = default(Vector3);
         // With one player the result is the offset from that player to the sound.
         if (playerList.get_length() == 1)
             return soundPosition - playerList[0].transform.position;
@@ -45,28 +45,28 @@ public class GlobalAudioScript : MonoBehaviour
         if (playerList.get_length() == 0)
         {
             print("No player found, so spawning sound very far away.");
-            return new UnityEngine.Vector3(300f, 300f, 300f);
+            return new Vector3(300f, 300f, 300f);
         }
 
-        distanceToClosestPlayer = UnityEngine.Mathf.Infinity;
+        distanceToClosestPlayer = Mathf.Infinity;
         foreach (GameObject player in playerList)
         {
             print(player);
-            UnityEngine.Vector3 offset = soundPosition - player.transform.position;
+            Vector3 offset = soundPosition - player.transform.position;
             if (offset.magnitude < distanceToClosestPlayer)
             {
                 distanceToClosestPlayer = offset.magnitude;
-                vector = offset;
+                closestOffset = offset;
             }
         }
-        return vector;
+        return closestOffset;
     }
 
-    public static void PlayPlayerSound(UnityEngine.AudioClip sound)
+    public static void PlayPlayerSound(AudioClip sound)
     {
     }
 
-    public static void PlaySound(UnityEngine.AudioClip sound, UnityEngine.Vector3 soundPosition)
+    public static void PlaySound(AudioClip sound, Vector3 soundPosition)
     {
     }
 

@@ -8,7 +8,7 @@ using UnityScript.Lang;
 [Serializable]
 public class HUDScript : MonoBehaviour
 {
-    public UnityEngine.GUIText hudCash;
+    public GUIText hudCash;
 
     public virtual void Start()
     {

@@ -11,9 +11,9 @@ public class LevelIndicator : MonoBehaviour
 
     public int myDefaultHighScore;
 
-    private UnityEngine.Transform myTransform;
+    private Transform myTransform;
 
-    private UnityEngine.Vector3 myPosition;
+    private Vector3 myPosition;
 
     public LevelIndicator()
     {
@@ -26,15 +26,15 @@ public class LevelIndicator : MonoBehaviour
         myPosition = myTransform.position;
         // GetInt returns 0 for a missing key, so a new scene's score starts at the default. A
         // stored score below the default is raised to it.
-        if (UnityEngine.PlayerPrefs.GetInt(mySceneNumber.ToString()) < myDefaultHighScore)
-            UnityEngine.PlayerPrefs.SetInt(mySceneNumber.ToString(), myDefaultHighScore);
+        if (PlayerPrefs.GetInt(mySceneNumber.ToString()) < myDefaultHighScore)
+            PlayerPrefs.SetInt(mySceneNumber.ToString(), myDefaultHighScore);
     }
 
     public virtual void ResetHighScore()
     {
         // Only this indicator's scene score is reset. Each indicator in the scene responds to the
         // same key press.
-        UnityEngine.PlayerPrefs.SetInt(mySceneNumber.ToString(), myDefaultHighScore);
+        PlayerPrefs.SetInt(mySceneNumber.ToString(), myDefaultHighScore);
         print("ALERT:  X pressed, high scores reset.");
     }
 
@@ -45,12 +45,12 @@ public class LevelIndicator : MonoBehaviour
         if (transform.position.x >= 0)
         {
             side = UnityEngine.Random.Range(25, 15);
-            myTransform.position = new UnityEngine.Vector3(side, myTransform.position.y, myTransform.position.z);
+            myTransform.position = new Vector3(side, myTransform.position.y, myTransform.position.z);
         }
         else
         {
             side = UnityEngine.Random.Range(-25, -15);
-            myTransform.position = new UnityEngine.Vector3(side, myTransform.position.y, myTransform.position.z);
+            myTransform.position = new Vector3(side, myTransform.position.y, myTransform.position.z);
         }
     }
 
@@ -59,8 +59,8 @@ public class LevelIndicator : MonoBehaviour
         // Closes 18% of the remaining x gap each frame. Example: from 20 toward 0 gives 16.4, then
         // 13.45.
         float myNewXPosition = myTransform.position.x + (myPosition.x - myTransform.position.x) * 0.18f;
-        myTransform.position = new UnityEngine.Vector3(myNewXPosition, myTransform.position.y, myTransform.position.z);
-        if (UnityEngine.Input.GetKeyUp(KeyCode.X))
+        myTransform.position = new Vector3(myNewXPosition, myTransform.position.y, myTransform.position.z);
+        if (Input.GetKeyUp(KeyCode.X))
             ResetHighScore();
     }
 }

@@ -5,7 +5,7 @@ using UnityScript.Lang;
 [Serializable]
 public class LootScript : MonoBehaviour
 {
-    public UnityEngine.GameObject[] LootDrops;
+    public GameObject[] LootDrops;
 
     /// <summary>
     /// Spawns one uniformly chosen prefab where this object was destroyed.
@@ -15,8 +15,7 @@ public class LootScript : MonoBehaviour
         if (LootDrops.get_length() > 0)
         {
             int dropIndex = UnityEngine.Random.Range(0, LootDrops.get_length());
-            UnityEngine.GameObject dropObject = LootDrops[dropIndex];
-            UnityEngine.Object.Instantiate(LootDrops[dropIndex], transform.position, transform.rotation);
+            Instantiate(LootDrops[dropIndex], transform.position, transform.rotation);
         }
         else
         {
@@ -31,9 +30,9 @@ public class LootScript : MonoBehaviour
     public virtual void Update()
     {
         // Spins at the same rate as the asteroids and keeps z at 0 after each rotation.
-        UnityEngine.Vector3 eulerAngleVelocity = new UnityEngine.Vector3(6, 3, 2);
-        UnityEngine.Quaternion deltaRotation = UnityEngine.Quaternion.Euler(eulerAngleVelocity * UnityEngine.Time.deltaTime);
+        Vector3 eulerAngleVelocity = new Vector3(6, 3, 2);
+        Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity * Time.deltaTime);
         rigidbody.MoveRotation(rigidbody.rotation * deltaRotation);
-        transform.position = new UnityEngine.Vector3(transform.position.x, transform.position.y, 0);
+        transform.position = new Vector3(transform.position.x, transform.position.y, 0);
     }
 }

@@ -28,7 +28,7 @@ public class TimerScript : MonoBehaviour
 
     public virtual void Awake()
     {
-        startTime = UnityEngine.Time.time;
+        startTime = Time.time;
         defaultFontSize = guiText.fontSize;
     }
 
@@ -37,14 +37,14 @@ public class TimerScript : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        float t = UnityEngine.Time.time - startTime;
+        float t = Time.time - startTime;
         // Rounded up, so restSeconds reaches 0 only when the time is up.
-        restSeconds = UnityEngine.Mathf.CeilToInt(countDownSeconds - t);
+        restSeconds = Mathf.CeilToInt(countDownSeconds - t);
         if (restSeconds == 60)
             print("One Minute Left");
         if (restSeconds == 0)
             LoadNextScene();
-        roundedRestSeconds = UnityEngine.Mathf.CeilToInt(restSeconds);
+        roundedRestSeconds = Mathf.CeilToInt(restSeconds);
         displaySeconds = roundedRestSeconds % 60;
         displayMinutes = roundedRestSeconds / 60;
         gameObject.guiText.text = string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
@@ -53,7 +53,7 @@ public class TimerScript : MonoBehaviour
     public virtual void LoadNextScene()
     {
         print("Time is Over");
-        UnityEngine.Application.LoadLevel(sceneToLoad);
+        Application.LoadLevel(sceneToLoad);
     }
 
     public virtual void MakeTimerPop()
