@@ -37,15 +37,15 @@ public class GlobalCrimeScript_C : MonoBehaviour {
 		}
 		// Compares squared distances, which orders stations the same way as real distances without
 		// a square root.
-		float bestAngle = Mathf.Infinity;		// set this to infinity so that the software will only listen to objects that are closer
-		Vector3 targetDir = target.transform.position;
+		float closestSqrDistance = Mathf.Infinity;		// set this to infinity so that the software will only listen to objects that are closer
+		Vector3 targetPosition = target.transform.position;
 		for (int i=0;i<allPoliceStations.Length;i++){
-			Vector3 diff = allPoliceStations[i].transform.position - targetDir;
-			float curAngle = diff.sqrMagnitude;
-			if (curAngle < bestAngle )
+			Vector3 diff = allPoliceStations[i].transform.position - targetPosition;
+			float sqrDistance = diff.sqrMagnitude;
+			if (sqrDistance < closestSqrDistance )
 			{
 				closest = allPoliceStations[i];
-				bestAngle = curAngle;
+				closestSqrDistance = sqrDistance;
 			}
 		}
 		// closest is a field shared with SendClosestIdleCop, which resets it first; a direct call
@@ -69,18 +69,18 @@ public class GlobalCrimeScript_C : MonoBehaviour {
 			CallForBackup(target);
 			return;
 		}
-		float bestAngle = Mathf.Infinity;		// set this to infinity so that the software will only listen to objects that are closer
-		Vector3 targetDir = target.transform.position;
+		float closestSqrDistance = Mathf.Infinity;		// set this to infinity so that the software will only listen to objects that are closer
+		Vector3 targetPosition = target.transform.position;
 		for (int i=0;i<allPolice.Length;i++){
 			// Only cops without a target are considered, so a busy cop is never pulled off its
 			// chase.
 			if (allPolice[i] != null && allPolice[i].GetComponent<PoliceScript_C>().policeTarget==null){
-				Vector3 diff = allPolice[i].transform.position - targetDir;
-				float curAngle = diff.sqrMagnitude;
-				if (curAngle < bestAngle )
+				Vector3 diff = allPolice[i].transform.position - targetPosition;
+				float sqrDistance = diff.sqrMagnitude;
+				if (sqrDistance < closestSqrDistance )
 				{
 					closest = allPolice[i];
-					bestAngle = curAngle;
+					closestSqrDistance = sqrDistance;
 				}
 			}
 		}
