@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The older 002_part scripts, each on an object built as the editor would hold it.
+// The older scripts and those of their own (see the README), each on an object built as the editor
+// would hold it.
 public class PartTwoTests : GameTest
 {
 	[Fact]
